@@ -92,7 +92,11 @@ namespace Windows.Storage.Streams
 {
 	public sealed class RandomAccessStreamReference(byte[] bytes)
 	{
-		public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(new MemoryStream(bytes, false));
+		public async Task<Stream> OpenReadAsync()
+		{
+			await Task.Yield();
+			return new MemoryStream(bytes, false);
+		}
 	}
 }
 

@@ -52,6 +52,7 @@ namespace UWPPackagesGetter
 						var entries = await item.GetAppListEntriesAsync();
 						singleAppListEntries = entries.ToList();
 						var count2 = singleAppListEntries.Count;
+						var itemHandled = new TaskCompletionSource<bool>();
 
 						await CoreApplication.MainView.CoreWindow.Dispatcher.RunAsync(Windows.UI.Core.CoreDispatcherPriority.Normal, async delegate ()
 						{
@@ -69,8 +70,9 @@ namespace UWPPackagesGetter
 								packagesList.Add(packageitem);
 							}
 							catch (Exception exception) { }
-
+							itemHandled.SetResult(true);
 						});
+						await itemHandled.Task;
 					}
 					catch (Exception exception) { }
 					
