@@ -41,8 +41,6 @@ namespace UWPPackagesGetter
 
 				var packagesList = new ObservableCollection<PackageItemImpl>();
 
-				var count = packagesList1.Count();
-
 				foreach (var item in packagesList1)
 				{
 					
@@ -51,7 +49,6 @@ namespace UWPPackagesGetter
 						var singleAppListEntries = new List<Windows.ApplicationModel.Core.AppListEntry>();
 						var entries = await item.GetAppListEntriesAsync();
 						singleAppListEntries = entries.ToList();
-						var count2 = singleAppListEntries.Count;
 						var itemHandled = new TaskCompletionSource<bool>();
 
 						await CoreApplication.MainView.CoreWindow.Dispatcher.RunAsync(Windows.UI.Core.CoreDispatcherPriority.Normal, async delegate ()
