@@ -66,12 +66,12 @@ namespace UWPPackagesGetter
 
 								packagesList.Add(packageitem);
 							}
-							catch (Exception exception) { }
+							catch (Exception) { }
 							itemHandled.SetResult(true);
 						});
 						await itemHandled.Task;
 					}
-					catch (Exception exception) { }
+					catch (Exception) { }
 					
 						
 				}
