@@ -46,9 +46,8 @@ namespace UWPPackagesGetter
 					
 					try 
 					{
-						var singleAppListEntries = new List<Windows.ApplicationModel.Core.AppListEntry>();
 						var entries = await item.GetAppListEntriesAsync();
-						singleAppListEntries = entries.ToList();
+						var singleAppListEntries = entries.ToList();
 						var itemHandled = new TaskCompletionSource<bool>();
 
 						await CoreApplication.MainView.CoreWindow.Dispatcher.RunAsync(Windows.UI.Core.CoreDispatcherPriority.Normal, async delegate ()
