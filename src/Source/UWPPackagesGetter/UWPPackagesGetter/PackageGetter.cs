@@ -25,9 +25,9 @@ namespace UWPPackagesGetter
 		/// </summary>
 		public static IAsyncOperation<IEnumerable<PackageItemImpl>> GetAllAppsAsync()
 		{
-			return AsyncInfo.Run((token) => Task.Run(Function, token));
+			return AsyncInfo.Run((token) => Task.Run(RetrievePackagesAsync, token));
 
-			async Task<IEnumerable<PackageItemImpl>> Function()
+			async Task<IEnumerable<PackageItemImpl>> RetrievePackagesAsync()
 			{
 				var packages = PkgManager.FindPackagesForUserWithPackageTypes(string.Empty, PackageTypes.Main);
 				var packagesList1 = new List<Package>();
